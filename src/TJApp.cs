@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public static class TJApp
+{
+    public static string channel
+    {
+        get { return TJ.APP.Api.channel; }
+    }
+
+    public static void Quit()
+    {
+        TJ.APP.Api.Quit();
+    }
+
+    public static void ShowToast(string msg)
+    {
+        if (Application.platform == RuntimePlatform.Android)
+        {
+            using (var jc = new AndroidJavaClass("tj.tools.unity.AppHelper"))
+            {
+                jc.CallStatic("ShowToast", msg);
+            }
+        }
+        else
+            Debug.Log("ShowToast = " + msg);
+    }
+}
