@@ -79,7 +79,7 @@ public class EndView : ViewBase
 
 	public override void Exit()
 	{
-		TGAnalyzeEventHelp.AnalyzeLevelFinish("level" + DataMgr.Instance.CurrentLevel + 1);
+		TGAnalyzeEventHelp.AnalyzeLevelFinish("level" + (DataMgr.Instance.CurrentLevel + 1));
 		base.Exit();
 		TJADHelp.RemoveBanner();
 	}

@@ -29,7 +29,7 @@ public class PauseView : ViewBase
 
     public void HomeBtnClick()
     {
-        TGAnalyzeEventHelp.AnalyzeLevelFinish("level" + DataMgr.Instance.CurrentLevel + 1);
+        TGAnalyzeEventHelp.AnalyzeLevelFinish("level" + (DataMgr.Instance.CurrentLevel + 1));
         DataMgr.Instance.CurSkinIndex = 0;
 
         if (TimerManager.IsHaveTimer("showDownBanner"))

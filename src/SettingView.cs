@@ -114,6 +114,7 @@ public class SettingView : ViewBase
                     return;
                 }
                 HintMgr.Instance.ShowToast("200金币兑换成功");
+                DataMgr.Instance.CoinNum += 200;
                 HasGive_200_CoinGift = true;
                 return;
             }
@@ -129,6 +130,7 @@ public class SettingView : ViewBase
                     return;
                 }
                 HintMgr.Instance.ShowToast("300金币兑换成功");
+                DataMgr.Instance.CoinNum += 300;
                 HasGive_300_CoinGift = true;
                 return;
             }
@@ -159,6 +161,7 @@ public class SettingView : ViewBase
                     return;
                 }
                 HintMgr.Instance.ShowToast("500金币兑换成功");
+                DataMgr.Instance.CoinNum += 500;
                 HasGive_500_CoinGift = true;
                 return;
             }

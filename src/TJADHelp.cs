@@ -11,7 +11,7 @@ public class TJADHelp : MonoBehaviour
     {
         TJAds.ShowBanner(new TJAds.Param()
         {
-            place = TJAds.Place.top
+            place = TJAds.Place.TOP
         });
     }
 
@@ -24,7 +24,7 @@ public class TJADHelp : MonoBehaviour
     {
         TJAds.ShowBanner(new TJAds.Param()
         {
-            place = TJAds.Place.bottom
+            place = TJAds.Place.BOTTOM
         });
     }
     /// <summary>
