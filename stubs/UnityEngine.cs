@@ -419,9 +419,11 @@ namespace UnityEngine
         }
 
         /// <summary>Every object of the scene, parents before their children.</summary>
-        public static IEnumerable<GameObject> Objects()
+        public static IEnumerable<GameObject> Objects() { return Objects(roots); }
+
+        private static IEnumerable<GameObject> Objects(IEnumerable<Transform> tops)
         {
-            Stack<Transform> stack = new Stack<Transform>(Enumerable.Reverse(roots));
+            Stack<Transform> stack = new Stack<Transform>(tops.Reverse().ToList());
             while (stack.Count > 0)
             {
                 Transform t = stack.Pop();
@@ -484,7 +486,7 @@ namespace UnityEngine
             Refresh(go);
             go.transform.SetParent(null);
             roots.Remove(go.transform);
-            foreach (GameObject dead in Objects(go))
+            foreach (GameObject dead in Objects(new[] { go.transform }))
             {
                 foreach (MonoBehaviour behaviour in dead.components.OfType<MonoBehaviour>().Where(b => b.awoken))
                 {
@@ -493,11 +495,6 @@ namespace UnityEngine
                 dead.components.ForEach(c => c.destroyed = true);
                 dead.destroyed = true;
             }
-        }
-
-        private static IEnumerable<GameObject> Objects(GameObject go)
-        {
-            return new[] { go }.Concat(go.transform.children.SelectMany(c => Objects(c.gameObject)));
         }
 
         /// <summary>Copies the object with its children and components, inactive until it is placed.</summary>
