@@ -166,10 +166,7 @@ public class SettingView : ViewBase
                 return;
             }
         }
-        else
-        {
-            HintMgr.Instance.ShowToast("输入兑换码错误");
-        }
+        HintMgr.Instance.ShowToast("输入兑换码错误");
     }
 
     public static bool HasGive_200_CoinGift

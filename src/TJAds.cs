@@ -110,7 +110,7 @@ public static class TJAds
         {
             if (Application.platform == RuntimePlatform.Android)
             {
-                var jc = new AndroidJavaClass("tj.ADS.ExApi");
+                using var jc = new AndroidJavaClass("tj.ADS.ExApi");
                 var json = jc.CallStatic<string>("ADTags");
                 Debug.Log("ADTags = " + json);
                 return JsonConvert.DeserializeObject<List<Tag>>(json);

@@ -81,8 +81,10 @@ public class ViewManager : MonoBehaviour
         //如果之前有界面，在退出当前界面后，将当前界面设置为原先的界面，并进入
         if(preView != null)
         {
+            ViewBase leftView = curView;
             curView.Exit();
             curView = preView;
+            preView = leftView;
             curView.Enter();
         }
     }

@@ -13,6 +13,7 @@ namespace DG.Tweening
         internal Func<Action<float>> begin;
         internal float duration;
         internal bool unscaled;
+        internal object target;
         private Action<float> apply;
         private float delay, elapsed;
         private Ease ease = Ease.OutQuad;
@@ -23,6 +24,8 @@ namespace DG.Tweening
         /// <summary>true: runs in unscaled time, so it goes on while the time scale is 0.</summary>
         public Tween SetUpdate(bool isIndependentUpdate) { unscaled = isIndependentUpdate; return this; }
         public Tween OnComplete(Action action) { onComplete = action; return this; }
+        /// <summary>The object that DOTween.Kill(target) finds the tween by.</summary>
+        public Tween SetTarget(object target) { this.target = target; return this; }
 
         /// <summary>The start value is taken once the delay has passed. True when the tween has ended.</summary>
         internal bool Step(float dt)
@@ -52,8 +55,8 @@ namespace DG.Tweening
             });
         }
 
-        /// <summary>Stops every tween without completing it.</summary>
-        public static void KillAll() { tweens.Clear(); }
+        /// <summary>Stops the tweens set to this target without completing them.</summary>
+        public static void Kill(object target) { tweens.RemoveAll(t => Equals(t.target, target)); }
 
         internal static Tween Add(Tween tween)
         {

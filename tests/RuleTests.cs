@@ -164,6 +164,10 @@ public class RuleTests : GameTest
         Do("tap WatchAd");
         Assert.Equal(3 * (100 + bonus), DataMgr.Instance.CoinNum);
         Assert.True(Shown("startView"));
+        // The game's banner refresh ends with the level.
+        int before = log.ToString().Length;
+        Do("wait 31");
+        Assert.DoesNotContain("banner at BOTTOM", log.ToString().Substring(before));
     }
 
     [Fact]
