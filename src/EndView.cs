@@ -91,10 +91,7 @@ public class EndView : ViewBase
 			TJADHelp.ShowIncent(success => {
 				if (success)
 				{
-					if (TimerManager.IsHaveTimer("showDownBanner"))
-					{
-						TimerManager.Destroy("showDownBanner");
-					}
+					TimerManager.Destroy("showDownBanner");
 					TGAnalyzeEventHelp.AnalyzeEvent("ADend");
 					DataMgr.Instance.CoinNum += taskRewardCoinNum * 3;
 					ViewManager.Instance.SwitchView(ViewType.Start);
