@@ -52,14 +52,12 @@ public class DataMgr
     /// </summary>
     public FishData GetFishDataByType(FishType type)
     {
-        FishData fishData = Instance.fishDataList.Find((FishData f) => { return f.type == type; });
-        return fishData;
+        return Instance.fishDataList.Find((FishData f) => { return f.type == type; });
     }
 
     public LevelData GetLevelDataById(int id)
     {
-        LevelData levelData = Instance.levelDataList.Find((LevelData f) => { return f.ID == id; });
-        return levelData;
+        return Instance.levelDataList.Find((LevelData f) => { return f.ID == id; });
     }  
 
     public bool HasGuide()
@@ -84,8 +82,7 @@ public class DataMgr
     public float GetTimeOfLevel(int index)
     {
         // The default of 3599 seconds shows as "59:59.00" for a level with no saved time.
-        float time = PlayerPrefs.GetFloat("LevelTime" + index, 59 * 60f + 59f);
-        return time;
+        return PlayerPrefs.GetFloat("LevelTime" + index, 59 * 60f + 59f);
     }
 
 
@@ -103,8 +100,7 @@ public class DataMgr
     {
         get
         {
-            int temp = PlayerPrefs.GetInt("CoinNum", 0);
-            return temp;
+            return PlayerPrefs.GetInt("CoinNum", 0);
         }
         set
         {
@@ -170,8 +166,7 @@ public class DataMgr
             return true;
         }
 
-        int temp = PlayerPrefs.GetInt("UnlockSkin_" + index, 0);
-        return (temp == 1);
+        return PlayerPrefs.GetInt("UnlockSkin_" + index, 0) == 1;
     }
 
     public void UnlockSkin(int index)
@@ -184,8 +179,7 @@ public class DataMgr
     {
         get
         {
-            int index = PlayerPrefs.GetInt("CurSkinIndex", 0);
-            return index;
+            return PlayerPrefs.GetInt("CurSkinIndex", 0);
         }
 
         set
@@ -199,8 +193,7 @@ public class DataMgr
     {
         get
         {
-            int index = PlayerPrefs.GetInt("viewSkinIndex", 0);
-            return index;
+            return PlayerPrefs.GetInt("viewSkinIndex", 0);
         }
 
         set

@@ -68,7 +68,7 @@ public class EndView : ViewBase
 		// stars must not be longer than the goal's goalTimes.
 		for(int i = 0; i < stars.Length; i++)
 		{
-			stars[i].gameObject.SetActive((GameManager.Instance.GetLevelTime()< GameManager.Instance.GetGoalData().goalTimes[i]));
+			stars[i].SetActive(GameManager.Instance.GetLevelTime()< GameManager.Instance.GetGoalData().goalTimes[i]);
 		}
 
 

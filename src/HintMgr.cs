@@ -19,7 +19,7 @@ public class HintMgr : MonoBehaviour
     {
         // This stops the toast's own tweens, so each new toast restarts both fades from the current
         // alpha.
-        DG.Tweening.DOTween.Kill(toastCanvasGroup); //回归初始状态 
+        DOTween.Kill(toastCanvasGroup); //回归初始状态 
 
         toastText.text = msg;
         toastCanvasGroup.gameObject.SetActive(true);

@@ -19,7 +19,7 @@ public class Level : MonoBehaviour
             {
                 instance = FindObjectOfType<Level>();
             }
-            return Level.instance;
+            return instance;
         }
     }
 
@@ -58,7 +58,7 @@ public class Level : MonoBehaviour
         // off.
         for (int i = 0; i < stageBorders.Length; i++)
         {
-            stageBorders[i].SetActive((i == stage));
+            stageBorders[i].SetActive(i == stage);
         }
     }
 

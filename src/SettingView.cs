@@ -91,21 +91,20 @@ public class SettingView : ViewBase
     {
         Debug.Log("输入的值是：" + Input.text);
         int d = 0;
-        string text1 = Input.text;
-        string text2 = Input.text;
-        if (string.IsNullOrEmpty(Input.text))
+        string code = Input.text;
+        if (string.IsNullOrEmpty(code))
         {
             HintMgr.Instance.ShowToast("请输入兑换码");
             return;
         }
-        if (text2.Length != 9 && text2.Length!=10)
+        if (code.Length != 9 && code.Length!=10)
         {
             HintMgr.Instance.ShowToast("输入兑换码错误");
             return;
         }
-        if (text2.StartsWith("ASBYX"))
+        if (code.StartsWith("ASBYX"))
         {
-            d = IntParse(text1.Replace("ASBYX", ""), 0);
+            d = IntParse(code.Replace("ASBYX", ""), 0);
             if (d >= 1 && d <= 8000)
             {
                 if (HasGive_200_CoinGift)
@@ -119,9 +118,9 @@ public class SettingView : ViewBase
                 return;
             }
         }
-        else if (text2.StartsWith("BSBYX"))
+        else if (code.StartsWith("BSBYX"))
         {
-            d = IntParse(text1.Replace("BSBYX", ""), 0);
+            d = IntParse(code.Replace("BSBYX", ""), 0);
             if (d >= 1 && d <= 10000)
             {
                 if (HasGive_300_CoinGift)
@@ -135,9 +134,9 @@ public class SettingView : ViewBase
                 return;
             }
         }
-        else if (text2.StartsWith("CSBYX"))
+        else if (code.StartsWith("CSBYX"))
         {
-            d = IntParse(text1.Replace("CSBYX", ""), 0);
+            d = IntParse(code.Replace("CSBYX", ""), 0);
             if (d >= 1 && d <= 8000)
             {
                 if (HasGive_4_HintGift)
@@ -150,9 +149,9 @@ public class SettingView : ViewBase
                 return;
             }
         }
-        else if (text2.StartsWith("DSBYX"))
+        else if (code.StartsWith("DSBYX"))
         {
-            d = IntParse(text1.Replace("DSBYX", ""), 0);
+            d = IntParse(code.Replace("DSBYX", ""), 0);
             if (d >= 1 && d <= 5000)
             {
                 if (HasGive_500_CoinGift)

@@ -5,7 +5,7 @@ public class StartView : ViewBase
 {
     public override void Enter()
     {
-        GoldText.text = string.Concat(DataMgr.Instance.CoinNum);
+        GoldText.text = DataMgr.Instance.CoinNum.ToString();
         base.Enter();
         TJADHelp.ShowUpBanner();
     }

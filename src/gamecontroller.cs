@@ -9,7 +9,7 @@ public class gamecontroller : MonoBehaviour
         // Registers a repeating timer named "GCCollect" that forces a full garbage collection.
         TimerManager.AddTimerRepeat("GCCollect", 1, delegate (object[] args)
         {
-            System.GC.Collect();
+            GC.Collect();
         });
     }
     void GCCCCC()
