@@ -144,18 +144,18 @@ public class DataMgr
     /// Lists the indices from 1 to 5 that are still locked. An empty list means every skin is
     /// unlocked.
     /// </summary>
-    public List<int> UnlockSkin()
+    public List<int> GetLockedSkins()
     {
-        List<int> avaliableSkin = new List<int>();
+        List<int> lockedSkins = new List<int>();
         for (int i = 1; i <= 5; i++)
         {
             if (!IsSkinUnlock(i))
             {
-                avaliableSkin.Add(i);
+                lockedSkins.Add(i);
             }
         }
 
-        return avaliableSkin;
+        return lockedSkins;
     }
 
     public bool IsSkinUnlock(int index)

@@ -41,13 +41,13 @@ public class EndView : ViewBase
 		ADController.SetActive(TJCfgHelp.TJCfgCanShowAD());
 
 		
-		int a = DataMgr.Instance.CurrentLevel;
-		Debug.Log(a);
+		int level = DataMgr.Instance.CurrentLevel;
+		Debug.Log(level);
 		// Raises MaxLevel to the level after the one just played. LevelView enables every button
 		// up to that index.
-		if (a >= PlayerPrefs.GetInt("MaxLevel", 0))
+		if (level >= PlayerPrefs.GetInt("MaxLevel", 0))
 		{
-			PlayerPrefs.SetInt("MaxLevel", a + 1);
+			PlayerPrefs.SetInt("MaxLevel", level + 1);
 		}
 
 		TJADHelp.ShowDownBanner();

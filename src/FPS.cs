@@ -34,16 +34,16 @@ public class FPS : MonoBehaviour
             {
                 Debug.Log("当前需要更改0.7");
                 // Example: 1920x1080 scaled by 0.7 becomes 1344x756.
-                int ii = (int)(Screen.currentResolution.width * 0.7f);
-                int jj = (int)(Screen.currentResolution.height * 0.7f);
-                Screen.SetResolution(ii, jj, true);
+                int width = (int)(Screen.currentResolution.width * 0.7f);
+                int height = (int)(Screen.currentResolution.height * 0.7f);
+                Screen.SetResolution(width, height, true);
             }
             else if(IsStandFPS() == 1)
             {
                 Debug.Log("当前需要更改0.5");
-                int ii = (int)(Screen.currentResolution.width * 0.5f);
-                int jj = (int)(Screen.currentResolution.height * 0.5f);
-                Screen.SetResolution(ii, jj, true);
+                int width = (int)(Screen.currentResolution.width * 0.5f);
+                int height = (int)(Screen.currentResolution.height * 0.5f);
+                Screen.SetResolution(width, height, true);
             }
 
         });

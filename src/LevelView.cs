@@ -25,7 +25,7 @@ public class LevelView : ViewBase
 
 		// The skin picker appears only while some skin from 1 to 5 is locked and ads may be shown.
 		// Otherwise play goes straight to the task view.
-		if (DataMgr.Instance.UnlockSkin().Count > 0 && TJCfgHelp.TJCfgCanShowAD())
+		if (DataMgr.Instance.GetLockedSkins().Count > 0 && TJCfgHelp.TJCfgCanShowAD())
 		{
 			ViewManager.Instance.ShowPopView(ViewType.ChangeSkin);
 		}

@@ -90,7 +90,7 @@ public class SettingView : ViewBase
     public void ExchangeGift()
     {
         Debug.Log("输入的值是：" + Input.text);
-        int d = 0;
+        int codeNumber = 0;
         string code = Input.text;
         if (string.IsNullOrEmpty(code))
         {
@@ -104,8 +104,8 @@ public class SettingView : ViewBase
         }
         if (code.StartsWith("ASBYX"))
         {
-            d = IntParse(code.Replace("ASBYX", ""), 0);
-            if (d >= 1 && d <= 8000)
+            codeNumber = IntParse(code.Replace("ASBYX", ""), 0);
+            if (codeNumber >= 1 && codeNumber <= 8000)
             {
                 if (HasGive_200_CoinGift)
                 {
@@ -120,8 +120,8 @@ public class SettingView : ViewBase
         }
         else if (code.StartsWith("BSBYX"))
         {
-            d = IntParse(code.Replace("BSBYX", ""), 0);
-            if (d >= 1 && d <= 10000)
+            codeNumber = IntParse(code.Replace("BSBYX", ""), 0);
+            if (codeNumber >= 1 && codeNumber <= 10000)
             {
                 if (HasGive_300_CoinGift)
                 {
@@ -136,8 +136,8 @@ public class SettingView : ViewBase
         }
         else if (code.StartsWith("CSBYX"))
         {
-            d = IntParse(code.Replace("CSBYX", ""), 0);
-            if (d >= 1 && d <= 8000)
+            codeNumber = IntParse(code.Replace("CSBYX", ""), 0);
+            if (codeNumber >= 1 && codeNumber <= 8000)
             {
                 if (HasGive_4_HintGift)
                 {
@@ -151,8 +151,8 @@ public class SettingView : ViewBase
         }
         else if (code.StartsWith("DSBYX"))
         {
-            d = IntParse(code.Replace("DSBYX", ""), 0);
-            if (d >= 1 && d <= 5000)
+            codeNumber = IntParse(code.Replace("DSBYX", ""), 0);
+            if (codeNumber >= 1 && codeNumber <= 5000)
             {
                 if (HasGive_500_CoinGift)
                 {

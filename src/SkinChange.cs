@@ -13,7 +13,7 @@ public class SkinChange : ViewBase
     int CurrentSkin;
     public Text ADNum;
     public GameObject JumpBtn;
-    int NeedNum;
+    int WatchedAdNum;
     void Start()
     {
 
@@ -63,8 +63,8 @@ public class SkinChange : ViewBase
     }
     public void ChangeSkin()
     {
-        int index = Random.Range(0, DataMgr.Instance.UnlockSkin().Count);
-        CurrentSkin = DataMgr.Instance.UnlockSkin()[index];
+        int index = Random.Range(0, DataMgr.Instance.GetLockedSkins().Count);
+        CurrentSkin = DataMgr.Instance.GetLockedSkins()[index];
         for (int i = 0; i < skins.Length; i++)
         {
             if (i == CurrentSkin)
@@ -78,8 +78,8 @@ public class SkinChange : ViewBase
         }
         Debug.Log("当前皮肤" + CurrentSkin);
 
-        NeedNum = PlayerPrefs.GetInt("ADSkionNum" + CurrentSkin);
-        ADNum.text = "(" + NeedNum + "/5)";
+        WatchedAdNum = PlayerPrefs.GetInt("ADSkionNum" + CurrentSkin);
+        ADNum.text = "(" + WatchedAdNum + "/5)";
     }
     public void UseSkin()
     {
@@ -90,10 +90,10 @@ public class SkinChange : ViewBase
                 TGAnalyzeEventHelp.AnalyzeEvent("adskin");
                 Debug.Log(CurrentSkin);
                 DataMgr.Instance.CurSkinIndex = CurrentSkin;
-                NeedNum++;
-                PlayerPrefs.SetInt("ADSkionNum" + CurrentSkin, NeedNum);
+                WatchedAdNum++;
+                PlayerPrefs.SetInt("ADSkionNum" + CurrentSkin, WatchedAdNum);
                 Debug.Log(DataMgr.Instance.CurSkinIndex);
-                if (NeedNum >= 5)
+                if (WatchedAdNum >= 5)
                 {
                     DataMgr.Instance.UnlockSkin(CurrentSkin);
                 }

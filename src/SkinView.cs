@@ -16,7 +16,7 @@ public class SkinView : ViewBase
     public GameObject rightArrowBtn;
     public int[] SkinUseADNum;
     int HasNum;
-    int NeedNum;
+    int WatchedAdNum;
     public Text Gold;
     public static int dailyIn = 1;
     public override void Enter()
@@ -117,9 +117,9 @@ public class SkinView : ViewBase
                 {
                     TGAnalyzeEventHelp.AnalyzeEvent("adskinget");
 
-                    NeedNum = PlayerPrefs.GetInt("ADSkionNum" + curIndex);
-                    NeedNum++;
-                    PlayerPrefs.SetInt("ADSkionNum" + curIndex, NeedNum);
+                    WatchedAdNum = PlayerPrefs.GetInt("ADSkionNum" + curIndex);
+                    WatchedAdNum++;
+                    PlayerPrefs.SetInt("ADSkionNum" + curIndex, WatchedAdNum);
                     Debug.Log("已经观看的"+ PlayerPrefs.GetInt("ADSkionNum" + curIndex)+"需要的"+ SkinUseADNum[curIndex]);
                     if (PlayerPrefs.GetInt("ADSkionNum" + curIndex) >= SkinUseADNum[curIndex])
                     {

@@ -12,7 +12,7 @@ public class gamecontroller : MonoBehaviour
             GC.Collect();
         });
     }
-    void GCCCCC()
+    void CollectGarbage()
     {
         GC.Collect();
     }

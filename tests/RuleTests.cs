@@ -52,9 +52,9 @@ public class RuleTests : GameTest
     public void SkinZeroIsAlwaysUnlockedAndTheLockedListShrinks()
     {
         Assert.True(DataMgr.Instance.IsSkinUnlock(0));
-        Assert.Equal(new[] { 1, 2, 3, 4, 5 }, DataMgr.Instance.UnlockSkin());
+        Assert.Equal(new[] { 1, 2, 3, 4, 5 }, DataMgr.Instance.GetLockedSkins());
         DataMgr.Instance.UnlockSkin(3);
-        Assert.Equal(new[] { 1, 2, 4, 5 }, DataMgr.Instance.UnlockSkin());
+        Assert.Equal(new[] { 1, 2, 4, 5 }, DataMgr.Instance.GetLockedSkins());
     }
 
     [Fact]
