@@ -64,7 +64,7 @@ public static class Host
             case "touch":
                 Transform target = Find<Transform>(arg);
                 if (target == null) return "no " + arg + " on the screen";
-                Player.Touch(UnityEngine.Object.FindObjectOfType<Level>().player.gameObject, target.gameObject);
+                Player.Touch(Level._instance.player.gameObject, target.gameObject);
                 break;
             case "wait":
                 if (!float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds)) return "wait SECONDS";

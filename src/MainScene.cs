@@ -59,9 +59,9 @@ public static class MainScene
 
         TaskView task = View<TaskView>(vm, "taskView", ViewAniType.Normal);
         vm.taskView = task;
-        task.taskCenters = new Transform[3];
-        task.taskPanels = new TaskPanel[3];
-        for (int i = 0; i < 3; i++)
+        task.taskCenters = new Transform[TaskManager.TaskCount];
+        task.taskPanels = new TaskPanel[TaskManager.TaskCount];
+        for (int i = 0; i < TaskManager.TaskCount; i++)
         {
             task.taskCenters[i] = Node(task.transform, "taskCenters" + i).transform;
             TaskPanel panel = Add<TaskPanel>(task.taskCenters[i], "taskPanels" + i);
@@ -79,10 +79,10 @@ public static class MainScene
         game.progress = Add<Image>(game.transform, "progress");
         Btn(game.transform, "Pause", game.PauseBtnClick, "暂停");
         GameTask gameTask = Add<GameTask>(game.transform, "GameTask");
-        gameTask.images = new Image[3];
-        gameTask.texts = new Text[3];
-        gameTask.getSprites = new GameObject[3];
-        for (int i = 0; i < 3; i++)
+        gameTask.images = new Image[TaskManager.TaskCount];
+        gameTask.texts = new Text[TaskManager.TaskCount];
+        gameTask.getSprites = new GameObject[TaskManager.TaskCount];
+        for (int i = 0; i < TaskManager.TaskCount; i++)
         {
             gameTask.images[i] = Add<Image>(gameTask.transform, "images" + i);
             gameTask.texts[i] = Label(gameTask.transform, "texts" + i);

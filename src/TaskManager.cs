@@ -22,7 +22,7 @@ public class TaskManager
         }
     }
 
-    private const int TaskCount = 3;
+    public const int TaskCount = 3;
     private List<TaskData> curTasks = new List<TaskData>();
 
     public void CreateTask()
