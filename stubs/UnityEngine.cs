@@ -41,7 +41,7 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object
         {
-            return Player.Objects().Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().FirstOrDefault();
+            return Player.ActiveComponents().OfType<T>().FirstOrDefault();
         }
     }
 
@@ -387,7 +387,7 @@ namespace UnityEngine
             Time.time += Time.deltaTime;
             releasedKey = pendingKey;
             pendingKey = KeyCode.None;
-            List<MonoBehaviour> behaviours = Objects().Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
+            List<MonoBehaviour> behaviours = ActiveComponents().OfType<MonoBehaviour>().ToList();
             foreach (MonoBehaviour behaviour in behaviours.Where(b => b.live && !b.started))
             {
                 behaviour.started = true;
@@ -419,6 +419,8 @@ namespace UnityEngine
 
         /// <summary>Every object of the scene, parents before their children.</summary>
         public static IEnumerable<GameObject> Objects() { return Objects(roots); }
+
+        internal static IEnumerable<Component> ActiveComponents() { return Objects().Where(g => g.activeInHierarchy).SelectMany(g => g.components); }
 
         private static IEnumerable<GameObject> Objects(IEnumerable<Transform> tops)
         {
